@@ -1,6 +1,8 @@
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Documents;
+using Avalonia.Controls.Templates;
+using Avalonia.Data;
 using Avalonia.Input;
 using Avalonia.Input.TextInput;
 using Avalonia.Layout;
@@ -27,29 +29,28 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
     private DialogHost PopUpObter = null!;
     private DialogHost PopupPerguntarSeVoltarSemSalvar = null!;
 
-    public ApresentacaoConfiguracaoControladorFluxo()
-    {
-        InitializeComponent();
-    }
+    private void InitializeComponent() =>
+        MontarLayout(this, StringsLiquido.ConfigControlFluxoPosicionalTitulo, BotaoVoltar_Tapped, ComandoRestaurar_Tapped,
+            PopUpSairSemSalvar, PopUpSalvarAntesDeVoltar,
+            out PopUpCalibracao, out PopUpRestaurar, out PopUpObter, out PopupPerguntarSeVoltarSemSalvar, out BtnCalibrar);
 
-    private void BotaoVoltar_Tapped(object? sender, TappedEventArgs e)
-    {
-        // Unsaved calibration changes route back-navigation through the confirmation popup instead
-        // of leaving at once; the popup's own template decides whether to leave.
-        if (ModeloApresentacao.VModificouCalibracao)
-            _ = this.PopupPerguntarSeVoltarSemSalvar.OpenDialogCommand.Execute(null);
-        else
-            ModeloApresentacao.EfetuarVoltar();
-    }
-
-    private void InitializeComponent()
+    /// <summary>
+    /// Builds the page in code, for this page and the incremental one: the popups and their
+    /// templates, the fields bound to the model's configuration and the buttons. Returns the left
+    /// column, where the incremental page adds its filters.
+    /// </summary>
+    internal static StackPanel MontarLayout(UserControl pagina, string titulo, EventHandler<TappedEventArgs> voltar,
+        EventHandler<TappedEventArgs> restaurar, EventHandler<TappedEventArgs> sairSemSalvar, EventHandler<TappedEventArgs> salvarAntesDeVoltar,
+        out DialogHost PopUpCalibracao, out DialogHost PopUpRestaurar, out DialogHost PopUpObter,
+        out DialogHost PopupPerguntarSeVoltarSemSalvar, out VButton BtnCalibrar)
     {
         var escopoNomes = new NameScope();
+        RegistrarRecursos(pagina, restaurar, sairSemSalvar, salvarAntesDeVoltar);
 
-        PopUpCalibracao = CriarPopUp("PopUpCalibracao", escopoNomes, centralizado: true);
-        PopUpRestaurar = CriarPopUp("PopUpRestaurar", escopoNomes, centralizado: true);
-        PopUpObter = CriarPopUp("PopUpObter", escopoNomes, centralizado: false);
-        PopupPerguntarSeVoltarSemSalvar = CriarPopUp("PopupPerguntarSeVoltarSemSalvar", escopoNomes, centralizado: true);
+        PopUpCalibracao = CriarPopUp(pagina, "PopUpCalibracao", escopoNomes, centralizado: true);
+        PopUpRestaurar = CriarPopUp(pagina, "PopUpRestaurar", escopoNomes, centralizado: true);
+        PopUpObter = CriarPopUp(pagina, "PopUpObter", escopoNomes, centralizado: false);
+        PopupPerguntarSeVoltarSemSalvar = CriarPopUp(pagina, "PopupPerguntarSeVoltarSemSalvar", escopoNomes, centralizado: true);
 
         var grade = new Grid
         {
@@ -62,7 +63,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
                 new RowDefinition(736, GridUnitType.Pixel)
             }
         };
-        Content = new Viewbox { Child = grade };
+        pagina.Content = new Viewbox { Child = grade };
 
         var cabecalho = new VHeader
         {
@@ -71,7 +72,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
             VButtonNormalBackground = Cor(0x00FFFFFF),
             VButtonPressedBackground = Cor(0x00FFFFFF),
             VButtonSolribexHeight = 50,
-            VFirstText = StringsLiquido.ConfigControlFluxoPosicionalTitulo,
+            VFirstText = titulo,
             VHeaderBackground = Cor(0xFF040404),
             VHeaderHeight = 64,
             VIconsPartWidth = 264,
@@ -131,6 +132,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         var pulsosPorLitro = CriarCampoNumerico<IntegerNumericNullTextBox>(
             StringsLiquido.PulsosPorLitro, StringsLiquido.ConfigControlFluxoIncrementalConstSensor2, 363, 14);
         pulsosPorLitro.Margin = new Thickness(0, 0, 0, 85.5);
+        pulsosPorLitro.Bind(IntegerNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.PulsosPorLitro"));
         pulsosPorLitro.HorizontalAlignment = HorizontalAlignment.Left;
         pulsosPorLitro.VerticalAlignment = VerticalAlignment.Top;
         colunaEsquerda.Children.Add(pulsosPorLitro);
@@ -151,6 +153,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         var zonaMorta = CriarCampoNumerico<FloatNumericNullTextBox>(
             StringsLiquido.ConfigControlFluxoIncrementalDeadZoneErrorTh, StringsLiquido.ConfigControlFluxoIncrementalDeadZoneErrorTh, 363, 14);
         zonaMorta.HorizontalAlignment = HorizontalAlignment.Left;
+        zonaMorta.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.ZonaMorta"));
         colunaEsquerda.Children.Add(zonaMorta);
 
         var colunaDireita = new StackPanel
@@ -170,14 +173,17 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
 
         var proporcional = CriarCampoNumerico<FloatNumericNullTextBox>("P", "Prop", 95, 14);
         proporcional.HorizontalAlignment = HorizontalAlignment.Stretch;
+        proporcional.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.P"));
         ganhos.Children.Add(proporcional);
 
         var integral = CriarCampoNumerico<FloatNumericNullTextBox>("I", "Integ", 95, 5);
         integral.HorizontalAlignment = HorizontalAlignment.Stretch;
+        integral.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.I"));
         ganhos.Children.Add(integral);
 
         var derivativo = CriarCampoNumerico<FloatNumericNullTextBox>("D", "Deriv", 95, 5);
         derivativo.HorizontalAlignment = HorizontalAlignment.Stretch;
+        derivativo.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.D"));
         ganhos.Children.Add(derivativo);
 
         colunaDireita.Children.Add(new TextBlock
@@ -201,20 +207,22 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         colunaDireita.Children.Add(limites);
 
         limites.Children.Add(CriarCampoNumerico<FloatNumericNullTextBox>(
-            StringsLiquido.ConfigControlFluxoIncrementalMaximo, StringsLiquido.ConfigControlFluxoIncrementalMaximo, 161.5, 14));
+            StringsLiquido.ConfigControlFluxoIncrementalMaximo, StringsLiquido.ConfigControlFluxoIncrementalMaximo, 161.5, 14, "Configuracao.PotenciaMaxima"));
         limites.Children.Add(CriarCampoNumerico<FloatNumericNullTextBox>(
-            StringsLiquido.ConfigControlFluxoIncrementalMinimo, StringsLiquido.ConfigControlFluxoIncrementalMinimo, 161.5, 14));
+            StringsLiquido.ConfigControlFluxoIncrementalMinimo, StringsLiquido.ConfigControlFluxoIncrementalMinimo, 161.5, 14, "Configuracao.PotenciaMinima"));
 
         var minimoInicial = CriarCampoNumerico<FloatNumericNullTextBox>(
             StringsLiquido.ConfigControlFluxoIncrementalMinimoInicial, StringsLiquido.ConfigControlFluxoIncrementalMinimoInicial, 363, 14);
         minimoInicial.Margin = new Thickness(0, 0, 0, 32);
         minimoInicial.HorizontalAlignment = HorizontalAlignment.Left;
+        minimoInicial.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.MinimoInicial"));
         colunaDireita.Children.Add(minimoInicial);
 
         var incrementoMaximo = CriarCampoNumerico<FloatNumericNullTextBox>(
             StringsLiquido.ConfigControlFluxoIncrementalIncrementoMaximo, StringsLiquido.ConfigControlFluxoIncrementalIncrementoMaximo, 363, 14);
         incrementoMaximo.Margin = new Thickness(0, 0, 0, 32);
         incrementoMaximo.HorizontalAlignment = HorizontalAlignment.Left;
+        incrementoMaximo.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Configuracao.IncrementoMaximo"));
         colunaDireita.Children.Add(incrementoMaximo);
 
         var botaoVoltar = CriarBotaoContorno(StringsLiquido.ConfigControlFluxoIncrementalBtnVoltar);
@@ -226,7 +234,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         botaoVoltar.VerticalAlignment = VerticalAlignment.Bottom;
         botaoVoltar.VTextHorizontalAlignment = HorizontalAlignment.Center;
         botaoVoltar.VTextVerticalAlignment = VerticalAlignment.Center;
-        botaoVoltar.Tapped += BotaoVoltar_Tapped;
+        botaoVoltar.Tapped += voltar;
         grade.Children.Add(botaoVoltar);
 
         var acoes = new StackPanel
@@ -242,6 +250,9 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
 
         acoes.Children.Add(CriarBotaoComIcone(StringsLiquido.ConfigControlFluxoIncrementalBtnObterReal, 202, 72, 35));
         acoes.Children.Add(CriarBotaoComIcone(StringsLiquido.ConfigControlFluxoIncrementalBtnCalibrarReal, 220, 70, 30));
+        // Obter Real reads the controller back; Calibrar Real is the same write as Calibrar.
+        acoes.Children[0].Bind(Button.CommandProperty, new Binding("ComandoObter"));
+        acoes.Children[1].Bind(Button.CommandProperty, new Binding("ComandoCalibrarFluxo"));
 
         var botaoRestaurar = CriarBotaoContorno(StringsLiquido.ConfigControlFluxoIncrementalBtnRestaurar);
         botaoRestaurar.Width = 220;
@@ -270,6 +281,8 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
             VTextHorizontalAlignment = HorizontalAlignment.Center,
             VTextVerticalAlignment = VerticalAlignment.Center
         };
+        BtnCalibrar.Bind(Button.CommandProperty, new Binding("ComandoCalibrarFluxo"));
+        BtnCalibrar.Bind(InputElement.IsEnabledProperty, new Binding("HabilitarCalibracao"));
         escopoNomes.Register("BtnCalibrar", BtnCalibrar);
         acoes.Children.Add(BtnCalibrar);
 
@@ -278,11 +291,12 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         grade.Children.Add(PopUpObter);
         grade.Children.Add(PopupPerguntarSeVoltarSemSalvar);
 
-        NameScope.SetNameScope(this, escopoNomes);
+        NameScope.SetNameScope(pagina, escopoNomes);
         escopoNomes.Complete();
+        return colunaEsquerda;
     }
 
-    private DialogHost CriarPopUp(string nome, NameScope escopoNomes, bool centralizado)
+    private static DialogHost CriarPopUp(UserControl pagina, string nome, NameScope escopoNomes, bool centralizado)
     {
         var popUp = new DialogHost
         {
@@ -302,14 +316,14 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         Grid.SetRowSpan(popUp, 2);
         // The dialog template is looked up by the same name as the popup, so each name must exist
         // as a resource reachable from this control when the page is built.
-        popUp.SetValue((AvaloniaProperty)DialogHost.DialogContentTemplateProperty, this.FindResource(nome));
+        popUp.SetValue((AvaloniaProperty)DialogHost.DialogContentTemplateProperty, pagina.FindResource(nome));
         // Registering here lets the name scope resolve the popup by name once the scope is
         // completed at the end of construction.
         escopoNomes.Register(nome, popUp);
         return popUp;
     }
 
-    private static T CriarCampoNumerico<T>(string descricao, string marcaDagua, double largura, double recuoTexto)
+    private static T CriarCampoNumerico<T>(string descricao, string marcaDagua, double largura, double recuoTexto, string? caminho = null)
         where T : TextBoxProperties, new()
     {
         // Every numeric field rejects negatives and holds at most four characters, so the gains
@@ -334,6 +348,8 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         };
         // Asks the on-screen keyboard for a numeric layout on the touch screen.
         TextInputOptions.SetContentType(campo, TextInputContentType.Number);
+        if (caminho != null)
+            campo.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding(caminho));
         return campo;
     }
 
@@ -385,4 +401,79 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
     /// near-black.
     /// </summary>
     private static IBrush Cor(uint argb) => new ImmutableSolidColorBrush(argb);
+
+    /// <summary>
+    /// Registers the popup templates and the icon the layout looks up by name; it must run before
+    /// the popups are created, which read their template at once.
+    /// </summary>
+    private static void RegistrarRecursos(UserControl pagina, EventHandler<TappedEventArgs> restaurar,
+        EventHandler<TappedEventArgs> sairSemSalvar, EventHandler<TappedEventArgs> salvarAntesDeVoltar)
+    {
+        var recursos = (ResourceDictionary)pagina.Resources;
+        recursos.AddDeferred("IconEltronica", _ => Geometry.Parse("M7,2V13H10V22L17,10H13L17,2Z"));
+        recursos.AddDeferred("PopUpCalibracao", _ => CriarModeloPopUp(pagina, "PopUpCalibracao", StringsLiquido.CalibracaoRealizada,
+            (StringsLiquido.ConfigControlFluxoIncrementalPopupFechar, null)));
+        recursos.AddDeferred("PopUpObter", _ => CriarModeloPopUp(pagina, "PopUpObter", StringsLiquido.ValoresObtidosDoControlador,
+            (StringsLiquido.ConfigControlFluxoIncrementalPopupFechar, null)));
+        recursos.AddDeferred("PopUpRestaurar", _ => CriarModeloPopUp(pagina, "PopUpRestaurar", StringsLiquido.RestaurarValoresPadrao,
+            (StringsLiquido.ConfigControlFluxoIncrementalPopupNao, null), (StringsLiquido.ConfigControlFluxoIncrementalBtnRestaurar, restaurar)));
+        recursos.AddDeferred("PopupPerguntarSeVoltarSemSalvar", _ => CriarModeloPopUp(pagina, "PopupPerguntarSeVoltarSemSalvar", StringsLiquido.SairSemSalvarPergunta,
+            (StringsLiquido.SairSemSalvar, sairSemSalvar), (StringsLiquido.Salvar, salvarAntesDeVoltar)));
+    }
+
+    /// <summary>
+    /// A popup with a message and its buttons: each closes the popup, and the action given runs on
+    /// the tap as well.
+    /// </summary>
+    private static IDataTemplate CriarModeloPopUp(UserControl pagina, string nome, string mensagem,
+        params (string Texto, EventHandler<TappedEventArgs>? Acao)[] botoes) => new FuncDataTemplate<object>((_, _) =>
+    {
+        var linha = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Center, Spacing = 32 };
+        foreach (var (texto, acao) in botoes)
+        {
+            var botao = new VButton
+            {
+                Width = 350,
+                Height = 70,
+                VCornerRadius = new CornerRadius(8),
+                VFontSize = 32,
+                VFontWeight = FontWeight.SemiBold,
+                VNormalBackground = Cor(acao == null && botoes.Length > 1 ? 0xFFEFEFEF : 0xFF5DE4FF),
+                VNormalForeground = Cor(0xFF000000),
+                VPressedBackground = Cor(0xFF43B6DB),
+                VPressedForeground = Cor(0xFF000000),
+                VText = texto,
+                Command = NameScope.GetNameScope(pagina)?.Find<DialogHost>(nome)?.CloseDialogCommand
+            };
+            if (acao != null)
+                botao.Tapped += acao;
+            linha.Children.Add(botao);
+        }
+        return new Grid
+        {
+            Width = 1280,
+            Height = 800,
+            Children =
+            {
+                new Border { Background = Cor(0xCC132E41) },
+                new Border
+                {
+                    Width = 860,
+                    Height = 257,
+                    Background = Cor(0xFF101010),
+                    CornerRadius = new CornerRadius(12),
+                    Child = new StackPanel
+                    {
+                        Spacing = 36,
+                        Margin = new Thickness(0, 48, 0, 0),
+                        Children =
+                        {
+                            new TextBlock { Text = mensagem, FontSize = 32, Foreground = Cor(0xFFFFFFFF), HorizontalAlignment = HorizontalAlignment.Center },
+                            linha
+                        }
+                    }
+                }
+            }
+        };
+    });
 }

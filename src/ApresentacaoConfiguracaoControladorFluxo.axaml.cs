@@ -5,7 +5,7 @@ using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 
 namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao;
 
-public partial class ApresentacaoConfiguracaoControladorFluxo : UserControl<ModeloApresentacaoConfiguracaoControladorFluxo, IdentidadeTipoControladorPulverizacao>
+public partial class ApresentacaoConfiguracaoControladorFluxo : UserControl<ModeloApresentacaoConfiguracaoControladorFluxo, IdentidadeTipoControladorPulverizacao, Void>
 {
     public ApresentacaoConfiguracaoControladorFluxo() : base()
     {

@@ -14,10 +14,46 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
         Solribex.Apresentacao.Avalonia.Preview.UserControl<ModeloApresentacaoConfiguracaoControladorFluxoIncremental,
         IdentidadeTipoControladorPulverizacao, Void>
     {
+        private DialogHost PopUpCalibracao = null!;
+        private DialogHost PopUpRestaurar = null!;
+        private DialogHost PopUpObter = null!;
+        private DialogHost PopupPerguntarSeVoltarSemSalvar = null!;
+
         public ApresentacaoConfiguracaoControladorFluxoIncremental() 
             :base()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The positional page's layout, with the incremental valve's title and its three check
+        /// boxes under the dead zone.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            var colunaEsquerda = ApresentacaoConfiguracaoControladorFluxo.MontarLayout(this, StringsLiquido.ConfigControlFluxoIncrementalTitulo,
+                BotaoVoltar_Tapped, ComandoRestaurar_Tapped, PopUpSairSemSalvar, PopUpSalvarAntesDeVoltar,
+                out PopUpCalibracao, out PopUpRestaurar, out PopUpObter, out PopupPerguntarSeVoltarSemSalvar, out _);
+            colunaEsquerda.Children.Add(CriarCaixaMarcacao(StringsLiquido.ConfigControlFluxoIncrementalPidFiltro, "EnableLpf1", VCheckBoxPidFiltro_Tapped));
+            colunaEsquerda.Children.Add(CriarCaixaMarcacao(StringsLiquido.ConfigControlFluxoIncrementalVcomFiltro, "EnableLpf2", VCheckBoxVcomFiltro_Tapped));
+            colunaEsquerda.Children.Add(CriarCaixaMarcacao(StringsLiquido.ConfigControlFluxoIncrementalAutomatico, "AddaEnable", VCheckBoxFluxoIncrementalAutomatico_Tapped));
+        }
+
+        /// <summary>
+        /// The box only shows the model's flag (one way); the tap handler is what flips it.
+        /// </summary>
+        private static CheckBox CriarCaixaMarcacao(string texto, string campo, EventHandler<TappedEventArgs> aoTocar)
+        {
+            var caixa = new CheckBox
+            {
+                Content = texto,
+                FontSize = 26,
+                Foreground = Avalonia.Media.Brushes.White,
+                Margin = new Thickness(0, 16, 0, 0)
+            };
+            caixa.Bind(ToggleButton.IsCheckedProperty, new Avalonia.Data.Binding("ConfiguracaoControladorFluxoIncremental." + campo) { Mode = Avalonia.Data.BindingMode.OneWay });
+            caixa.Tapped += aoTocar;
+            return caixa;
         }
         /// <summary>
         /// The popup commands exist only once the view is loaded, so they are passed to the

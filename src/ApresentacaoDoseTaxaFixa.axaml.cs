@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Avalonia.Controls;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloLiquido.TiposControlador;
+using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloPulverizacao.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 
 namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao;

@@ -13,7 +13,6 @@ using Avalonia.Threading;
 using System;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
-using Solribex.Maquina.ViewModels;
 
 namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao;
 
@@ -135,14 +134,14 @@ public partial class ApresentacaoTesteCalibracao : UserControl
         return grade;
     }
 
-    private Binding CriarBindingFecharPopUp()
+    private Binding CriarBindingFecharPopUp(string popUp = "NaoSalvouPopUp")
     {
-        // Both buttons find the dialog's CloseDialogCommand through this control's name scope, so
-        // the popup must be registered here under the name NaoSalvouPopUp. The scope is held only
-        // weakly, so the binding does not keep it alive.
+        // The buttons find the dialog's CloseDialogCommand through this control's name scope, so
+        // the popup must be registered here under its name (NaoSalvouPopUp unless another is
+        // named). The scope is held only weakly, so the binding does not keep it alive.
         return new Binding("CloseDialogCommand")
         {
-            ElementName = "NaoSalvouPopUp",
+            ElementName = popUp,
             NameScope = new WeakReference<INameScope>(NameScope.GetNameScope(this))
         };
     }
@@ -152,4 +151,58 @@ public partial class ApresentacaoTesteCalibracao : UserControl
         // The item and scope are ignored, so every item gets the same content.
         return new FuncDataTemplate<object>((item, escopo) => CriarConteudoModeloDados());
     }
+
+    private IDataTemplate CriarPopupNaoSalvou() => new FuncDataTemplate<object>((_, _) => CriarConteudoNaoSalvouPopUp());
+
+    /// <summary>
+    /// Asks before the calculated pulses per litre replace the controller's: Cancelar only closes,
+    /// Salvar closes and writes them (VButton_Tapped).
+    /// </summary>
+    private IDataTemplate CriarPopupValorDiferente() => new FuncDataTemplate<object>((_, _) =>
+    {
+        var grade = new Grid
+        {
+            ColumnDefinitions = new ColumnDefinitions("1280"),
+            RowDefinitions = new RowDefinitions("800"),
+            HorizontalAlignment = HorizontalAlignment.Center,
+            VerticalAlignment = VerticalAlignment.Center
+        };
+        grade.Children.Add(CriarFundoPopUp());
+
+        var mensagem = new TextBlock
+        {
+            HorizontalAlignment = HorizontalAlignment.Center,
+            FontWeight = FontWeight.Regular,
+            Foreground = Brushes.White,
+            TextAlignment = TextAlignment.Center,
+            FontSize = 32,
+            Margin = new Thickness(0, 0, 0, 36.5)
+        };
+        mensagem.Inlines!.Add(new Run(StringsLiquido.ValorDiferenteCalibracaoPt1));
+        mensagem.Inlines.Add(new Run(" "));
+        mensagem.Inlines.Add(new Run(StringsLiquido.ValorDiferenteCalibracaoPt2) { Foreground = new ImmutableSolidColorBrush(0xFF5DE4FF) });
+        mensagem.Inlines.Add(new LineBreak());
+        mensagem.Inlines.Add(new Run(StringsLiquido.ValorDiferenteCalibracaoPt3));
+        mensagem.Inlines.Add(new LineBreak());
+        mensagem.Inlines.Add(new Run(StringsLiquido.ValorDiferenteCalibracaoPt4));
+
+        var botaoCancelar = CriarBotaoPopUp(StringsLiquido.Cancelar, 0xFFEFEFEF);
+        botaoCancelar.Margin = new Thickness(0, 0, 32, 0);
+        botaoCancelar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("ValorDiferentePopUp"));
+        var botaoSalvar = CriarBotaoPopUp(StringsLiquido.Salvar, 0xFF5DE4FF);
+        botaoSalvar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("ValorDiferentePopUp"));
+        botaoSalvar.Tapped += VButton_Tapped;
+
+        var conteudo = new StackPanel();
+        conteudo.Children.Add(CriarTituloPopUp(StringsLiquido.Atencao, FontWeight.SemiBold));
+        conteudo.Children.Add(mensagem);
+        conteudo.Children.Add(new StackPanel
+        {
+            Orientation = Orientation.Horizontal,
+            HorizontalAlignment = HorizontalAlignment.Center,
+            Children = { botaoCancelar, botaoSalvar }
+        });
+        grade.Children.Add(CriarCaixaPopUp(conteudo, 347));
+        return grade;
+    });
 }

@@ -4,14 +4,89 @@ using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 using Avalonia.Input;
+using Avalonia;
+using Avalonia.Controls.Documents;
+using Avalonia.Controls.Templates;
+using Avalonia.Layout;
+using Avalonia.Media;
+using Avalonia.Media.Immutable;
 namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
 {
     public partial class ApresentacaoTesteCalibracao : UserControl
     {
         /// <summary>
-        /// Builds the controls from the matching .axaml; without this call the overlay shows
-        /// nothing.
+        /// Asks before the collections are cleared: Cancelar only closes, Limpar clears
+        /// (VButton_TappedLipar).
         /// </summary>
-        public ApresentacaoTesteCalibracao(){AvaloniaXamlLoader.Load(this);}
+        private IDataTemplate CriarPopupLimpar() => new FuncDataTemplate<object>((_, _) =>
+        {
+            var grade = new Grid
+            {
+                ColumnDefinitions = new ColumnDefinitions("1280"),
+                HorizontalAlignment = HorizontalAlignment.Center,
+                RowDefinitions = new RowDefinitions("600"),
+                VerticalAlignment = VerticalAlignment.Center
+            };
+            grade.Children.Add(CriarFundoPopUp());
+
+            var botaoCancelar = CriarBotaoPopUp(StringsLiquido.Cancelar, 0xFFEFEFEF);
+            botaoCancelar.Margin = new Thickness(0, 0, 32, 0);
+            botaoCancelar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("LimparPopUp"));
+            var botaoLimpar = CriarBotaoPopUp(StringsLiquido.Limpar, 0xFF5DE4FF);
+            botaoLimpar.Tapped += VButton_TappedLipar;
+
+            var conteudo = new StackPanel();
+            conteudo.Children.Add(CriarTituloPopUp(StringsLiquido.Atencao, FontWeight.SemiBold));
+            conteudo.Children.Add(CriarMensagemPopUp(new Run(StringsLiquido.MensagemLimpar)));
+            conteudo.Children.Add(new StackPanel
+            {
+                HorizontalAlignment = HorizontalAlignment.Center,
+                Orientation = Orientation.Horizontal,
+                Children = { botaoCancelar, botaoLimpar }
+            });
+            grade.Children.Add(CriarCaixaPopUp(conteudo, 307));
+            return grade;
+        });
+
+        /// <summary>Tells that a collected value must be above zero; Fechar only closes.</summary>
+        private IDataTemplate CriarPopUpValorNuloOuNegativo() => new FuncDataTemplate<object>((_, _) =>
+        {
+            var grade = new Grid
+            {
+                ColumnDefinitions = new ColumnDefinitions("1280"),
+                HorizontalAlignment = HorizontalAlignment.Center,
+                RowDefinitions = new RowDefinitions("800"),
+                VerticalAlignment = VerticalAlignment.Center
+            };
+            grade.Children.Add(CriarFundoPopUp());
+
+            var botaoFechar = CriarBotaoPopUp(StringsLiquido.ConfigControlFluxoIncrementalPopupFechar, 0xFF5DE4FF);
+            botaoFechar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("ValorNegativoOuNuloPopUp"));
+
+            var conteudo = new StackPanel();
+            conteudo.Children.Add(CriarTituloPopUp(StringsLiquido.Atencao, FontWeight.Bold));
+            conteudo.Children.Add(CriarMensagemPopUp(
+                new Run(StringsLiquido.PopUpValorNegativoOuNulo) { Foreground = new ImmutableSolidColorBrush(0xFF5DE4FF) },
+                new LineBreak(),
+                new Run(StringsLiquido.PopUpValorNegativoOuNuloPt2)));
+            conteudo.Children.Add(botaoFechar);
+            grade.Children.Add(CriarCaixaPopUp(conteudo, 347));
+            return grade;
+        });
+
+        private static TextBlock CriarMensagemPopUp(params Inline[] partes)
+        {
+            var mensagem = new TextBlock
+            {
+                FontSize = 32,
+                FontWeight = FontWeight.Normal,
+                Foreground = new ImmutableSolidColorBrush(0xFFFFFFFF),
+                HorizontalAlignment = HorizontalAlignment.Center,
+                Margin = new Thickness(0, 0, 0, 36.5),
+                TextAlignment = TextAlignment.Center
+            };
+            mensagem.Inlines!.AddRange(partes);
+            return mensagem;
+        }
     }
 }

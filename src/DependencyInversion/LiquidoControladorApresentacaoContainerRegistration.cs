@@ -33,5 +33,6 @@ public class LiquidoControladorApresentacaoContainerRegistration : ImmutableCont
         yield return CreateTransient<ApresentacaoSimulacaoIncremental>();
         yield return CreateTransient<ApresentacaoSimulacaoPosicional>();
         yield return CreateTransient<ApresentacaoAbastecerTanque>();
+        yield return CreateTransient<ApresentacaoDoseTaxaFixa>();
     }
 }
