@@ -36,8 +36,10 @@ public class DialogHost : Border
         get => IsVisible;
         private set
         {
-            // The content is built anew at each opening, so it starts from the page's current state.
-            Child = value ? DialogContentTemplate?.Build(DataContext) : null;
+            // The content is built at the first opening and then only shown and hidden, so a button
+            // that closes its own dialog stays in the tree for the rest of its tap.
+            if (value && Child == null)
+                Child = DialogContentTemplate?.Build(DataContext);
             IsVisible = value;
         }
     }
