@@ -22,6 +22,7 @@ public class AplicacaoExemplo : Application
 
     public override void Initialize()
     {
+        RequestedThemeVariant = Avalonia.Styling.ThemeVariant.Dark;
         Styles.Add(new FluentTheme());
         Styles.Add(new LayoutStylesLiquido());
     }

@@ -1,0 +1,101 @@
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Solribex.Apresentacao.Avalonia.Buttons;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
+using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericTextBoxes;
+using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
+using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao.Base;
+using Solribex.Maquina.Embarcado.Simulacao;
+using Xunit;
+
+namespace Solribex.Liquido.Testes;
+
+public class SimulacaoTestes
+{
+    private readonly Tela _tela = new("ApresentacaoSimulacaoIncremental");
+
+    private ModeloApresentacaoSimulacao Modelo => (ModeloApresentacaoSimulacao)_tela.Modelo;
+
+    private ControladorLiquidoSimulado Controlador => _tela.Hospedeiro.Maquina.Controladores[0];
+
+    private void Ligar() => _tela.Tocar(_tela.Todos<VStatusButton>().Single());
+
+    private void Avancar() => _tela.Hospedeiro.Maquina.Avancar(TimeSpan.FromSeconds(1));
+
+    [AvaloniaFact]
+    public void Liga_acelera_define_a_dose_e_mostra_a_dose_real_e_o_aviso_de_vazao()
+    {
+        var combo = _tela.Todos<ComboBox>().Single();
+        combo.SelectedIndex = 0;
+        Assert.Equal("Barra incremental", Modelo.ControladorSelecionado!.Nome);
+        Ligar();
+        Assert.True(Controlador.Ligado);
+        Assert.False(combo.IsEffectivelyEnabled);
+        for (var i = 0; i < 5; i++)
+            _tela.Tocar("+");
+        Assert.Equal(5f, Controlador.Velocidade);
+
+        _tela.Digitar(_tela.Todos<IntegerNumericTextBox>().Single(), "120");
+        _tela.Tocar(_tela.Todos<VButton>().First(b => Tela.Textos(b).Contains("Definir")));
+        Avancar();
+
+        // 120 L/ha x 5 km/h x 24 m / 600 = 24 L/min; back to the dose over the same width and speed.
+        Assert.Equal(24f, Controlador.Vazao, 3);
+        Assert.Contains("120", _tela.TextosNaTela());
+        Assert.Equal(CorStatus.Green, Modelo.ControladorSelecionado.Status);
+        Assert.DoesNotContain("Max", _tela.TextosNaTela());
+
+        _tela.Digitar(_tela.Todos<FloatNumericNullTextBox>()[0], "20");
+        _tela.Tocar(_tela.Todos<VButton>().Where(b => Tela.Textos(b).Contains("Definir")).ElementAt(1));
+        Avancar();
+        Assert.Equal(20f, Controlador.VazaoMaxima);
+        Assert.True(Modelo.ControladorSelecionado.AvisoVazao);
+        Assert.Contains("Max", _tela.TextosNaTela());
+    }
+
+    [AvaloniaFact]
+    public void Desligada_recusa_velocidade_secoes_e_modo()
+    {
+        Modelo.ComandoAumentarVelocidade.Execute(null);
+        Modelo.ComandoSecao.Execute(0);
+        Modelo.ModoManual = true;
+        Modelo.Velocidade = 30;
+
+        Assert.Equal(0f, Controlador.Velocidade);
+        Assert.True(Controlador.Secoes[0]);
+        Assert.False(Controlador.ModoManual);
+        Assert.False(Modelo.PodeAumentarVelocidade);
+
+        Ligar();
+        _tela.Tocar("1");
+        Assert.False(Controlador.Secoes[0]);
+    }
+
+    [AvaloniaFact]
+    public void Velocidade_e_potencia_ficam_entre_os_limites()
+    {
+        Ligar();
+        Assert.False(Modelo.PodeDiminuirVelocidade);
+        Modelo.ComandoDiminuirVelocidade.Execute(null);
+        Assert.Equal(0f, Controlador.Velocidade);
+        Modelo.Velocidade = 150;
+        Assert.Equal(100f, Controlador.Velocidade);
+        Assert.False(Modelo.PodeAumentarVelocidade);
+
+        Modelo.ModoManual = true;
+        Assert.False(Modelo.PodeDiminuirPotencia);
+        Modelo.AumentandoPotencia = true;
+        for (var i = 0; i < 12; i++)
+            Avancar();
+        Assert.Equal(100f, Controlador.PotenciaValvula);
+        Assert.False(Modelo.PodeAumentarPotencia);
+        Modelo.AumentandoPotencia = false;
+        Modelo.DiminuindoPotencia = true;
+        Avancar();
+        Assert.Equal(90f, Controlador.PotenciaValvula, 3);
+        Modelo.DiminuindoPotencia = false;
+        Avancar();
+        // In manual mode the flow follows the valve power: 90 % of the 200 L/min electronic maximum.
+        Assert.Equal(180f, Controlador.Vazao, 3);
+    }
+}
