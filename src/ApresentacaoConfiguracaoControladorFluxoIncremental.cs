@@ -49,7 +49,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
                 Content = texto,
                 FontSize = 26,
                 Foreground = Avalonia.Media.Brushes.White,
-                Margin = new Thickness(0, 16, 0, 0)
+                Margin = new Thickness(0, 4, 0, 0)
             };
             caixa.Bind(ToggleButton.IsCheckedProperty, new Avalonia.Data.Binding("ConfiguracaoControladorFluxoIncremental." + campo) { Mode = Avalonia.Data.BindingMode.OneWay });
             caixa.Tapped += aoTocar;
