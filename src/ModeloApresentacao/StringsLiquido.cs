@@ -10,7 +10,7 @@ public static class StringsLiquido
     public static string AlarmDefinitionsBaixaPrioridade { get; } = "Baixa prioridade";
     public static string AlarmDefinitionsInformativoPrioridade { get; } = "Informativo";
     public static string AlarmDefinitionsMediaPrioridade { get; } = "Média prioridade";
-    public static string AltaPrioridade { get; } = "Alta";
+    public static string AltaPrioridade { get; } = "Alta prioridade";
     public static string AsConfiguracoesDaAplicacaoForamSalvas { get; } = "As configurações da aplicação foram salvas.";
     public static string Atencao { get; } = "Atenção";
     public static string Atual { get; } = "Atual";
