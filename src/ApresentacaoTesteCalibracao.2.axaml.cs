@@ -160,15 +160,6 @@ public partial class ApresentacaoTesteCalibracao : UserControl
     /// </summary>
     private IDataTemplate CriarPopupValorDiferente() => new FuncDataTemplate<object>((_, _) =>
     {
-        var grade = new Grid
-        {
-            ColumnDefinitions = new ColumnDefinitions("1280"),
-            RowDefinitions = new RowDefinitions("800"),
-            HorizontalAlignment = HorizontalAlignment.Center,
-            VerticalAlignment = VerticalAlignment.Center
-        };
-        grade.Children.Add(CriarFundoPopUp());
-
         var mensagem = new TextBlock
         {
             HorizontalAlignment = HorizontalAlignment.Center,
@@ -202,7 +193,6 @@ public partial class ApresentacaoTesteCalibracao : UserControl
             HorizontalAlignment = HorizontalAlignment.Center,
             Children = { botaoCancelar, botaoSalvar }
         });
-        grade.Children.Add(CriarCaixaPopUp(conteudo, 347));
-        return grade;
+        return CriarGradePopUp(conteudo, 347);
     });
 }

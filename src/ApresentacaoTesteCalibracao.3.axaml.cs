@@ -20,15 +20,6 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
         /// </summary>
         private IDataTemplate CriarPopupLimpar() => new FuncDataTemplate<object>((_, _) =>
         {
-            var grade = new Grid
-            {
-                ColumnDefinitions = new ColumnDefinitions("1280"),
-                HorizontalAlignment = HorizontalAlignment.Center,
-                RowDefinitions = new RowDefinitions("600"),
-                VerticalAlignment = VerticalAlignment.Center
-            };
-            grade.Children.Add(CriarFundoPopUp());
-
             var botaoCancelar = CriarBotaoPopUp(StringsLiquido.Cancelar, 0xFFEFEFEF);
             botaoCancelar.Margin = new Thickness(0, 0, 32, 0);
             botaoCancelar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("LimparPopUp"));
@@ -44,22 +35,12 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
                 Orientation = Orientation.Horizontal,
                 Children = { botaoCancelar, botaoLimpar }
             });
-            grade.Children.Add(CriarCaixaPopUp(conteudo, 307));
-            return grade;
+            return CriarGradePopUp(conteudo, 307, "600");
         });
 
         /// <summary>Tells that a collected value must be above zero; Fechar only closes.</summary>
         private IDataTemplate CriarPopUpValorNuloOuNegativo() => new FuncDataTemplate<object>((_, _) =>
         {
-            var grade = new Grid
-            {
-                ColumnDefinitions = new ColumnDefinitions("1280"),
-                HorizontalAlignment = HorizontalAlignment.Center,
-                RowDefinitions = new RowDefinitions("800"),
-                VerticalAlignment = VerticalAlignment.Center
-            };
-            grade.Children.Add(CriarFundoPopUp());
-
             var botaoFechar = CriarBotaoPopUp(StringsLiquido.ConfigControlFluxoIncrementalPopupFechar, 0xFF5DE4FF);
             botaoFechar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("ValorNegativoOuNuloPopUp"));
 
@@ -70,8 +51,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
                 new LineBreak(),
                 new Run(StringsLiquido.PopUpValorNegativoOuNuloPt2)));
             conteudo.Children.Add(botaoFechar);
-            grade.Children.Add(CriarCaixaPopUp(conteudo, 347));
-            return grade;
+            return CriarGradePopUp(conteudo, 347);
         });
 
         private static TextBlock CriarMensagemPopUp(params Inline[] partes)

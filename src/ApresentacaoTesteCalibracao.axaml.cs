@@ -62,15 +62,6 @@ public partial class ApresentacaoTesteCalibracao : UserControl
     /// </summary>
     private Control CriarConteudoModeloDados()
     {
-        var grade = new Grid
-        {
-            ColumnDefinitions = new ColumnDefinitions("1280"),
-            RowDefinitions = new RowDefinitions("800"),
-            HorizontalAlignment = HorizontalAlignment.Center,
-            VerticalAlignment = VerticalAlignment.Center
-        };
-        grade.Children.Add(CriarFundoPopUp());
-
         var mensagem = new TextBlock
         {
             TextAlignment = TextAlignment.Center,
@@ -110,29 +101,39 @@ public partial class ApresentacaoTesteCalibracao : UserControl
             Children = { botaoCancelar, botaoIniciar }
         });
 
-        grade.Children.Add(CriarCaixaPopUp(conteudo, 347));
-        return grade;
+        return CriarGradePopUp(conteudo, 347);
     }
 
-    /// <summary>The blurred backdrop every popup of the page lays over the whole screen.</summary>
-    private static Border CriarFundoPopUp() => new()
+    /// <summary>
+    /// A popup of the page: the blurred backdrop over the whole screen and, centred on it, the dark
+    /// rounded box with the content.
+    /// </summary>
+    private static Grid CriarGradePopUp(Control conteudo, double alturaCaixa, string alturaGrade = "800") => new()
     {
-        Background = new ImmutableSolidColorBrush(0xFF132E41),
-        Effect = new BlurEffect { Radius = 30 },
-        Height = 800,
-        Opacity = 80,
-        Width = 1280
-    };
-
-    /// <summary>The dark rounded box of a popup, drawn over the backdrop.</summary>
-    private static Border CriarCaixaPopUp(Control conteudo, double altura) => new()
-    {
-        Background = new ImmutableSolidColorBrush(0xFF101010),
-        CornerRadius = new CornerRadius(12),
-        Height = altura,
-        Width = 860,
-        ZIndex = 1,
-        Child = conteudo
+        ColumnDefinitions = new ColumnDefinitions("1280"),
+        RowDefinitions = new RowDefinitions(alturaGrade),
+        HorizontalAlignment = HorizontalAlignment.Center,
+        VerticalAlignment = VerticalAlignment.Center,
+        Children =
+        {
+            new Border
+            {
+                Background = new ImmutableSolidColorBrush(0xFF132E41),
+                Effect = new BlurEffect { Radius = 30 },
+                Height = 800,
+                Opacity = 80,
+                Width = 1280
+            },
+            new Border
+            {
+                Background = new ImmutableSolidColorBrush(0xFF101010),
+                CornerRadius = new CornerRadius(12),
+                Height = alturaCaixa,
+                Width = 860,
+                ZIndex = 1,
+                Child = conteudo
+            }
+        }
     };
 
     private static TextBlock CriarTituloPopUp(string texto, FontWeight peso) => new()
