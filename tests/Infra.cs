@@ -42,11 +42,15 @@ public sealed class Tela
     }
 
     /// <summary>A finger's tap at the control's centre: press and release, as on the touch screen.</summary>
-    public void Tocar(Visual controle)
+    public void Tocar(Visual controle) => Segurar(controle, () => { });
+
+    /// <summary>Holds the finger on the control while the action runs.</summary>
+    public void Segurar(Visual controle, Action enquanto)
     {
         Janela.UpdateLayout();
         var centro = controle.TranslatePoint(new Point(controle.Bounds.Width / 2, controle.Bounds.Height / 2), Janela)!.Value;
         Janela.MouseDown(centro, MouseButton.Left);
+        enquanto();
         Janela.MouseUp(centro, MouseButton.Left);
         Janela.UpdateLayout();
     }

@@ -84,16 +84,16 @@ public class SimulacaoTestes
 
         Modelo.ModoManual = true;
         Assert.False(Modelo.PodeDiminuirPotencia);
-        Modelo.AumentandoPotencia = true;
-        for (var i = 0; i < 12; i++)
-            Avancar();
+        Button Potencia(string sinal) => _tela.Todos<Button>().Single(b => b.Classes.Contains("potencia") && Equals(b.Content, sinal));
+        _tela.Segurar(Potencia("+"), () =>
+        {
+            for (var i = 0; i < 12; i++)
+                Avancar();
+        });
         Assert.Equal(100f, Controlador.PotenciaValvula);
         Assert.False(Modelo.PodeAumentarPotencia);
-        Modelo.AumentandoPotencia = false;
-        Modelo.DiminuindoPotencia = true;
-        Avancar();
+        _tela.Segurar(Potencia("-"), Avancar);
         Assert.Equal(90f, Controlador.PotenciaValvula, 3);
-        Modelo.DiminuindoPotencia = false;
         Avancar();
         // In manual mode the flow follows the valve power: 90 % of the 200 L/min electronic maximum.
         Assert.Equal(180f, Controlador.Vazao, 3);
