@@ -13,8 +13,10 @@ namespace Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloPu
 
 namespace Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloPulverizacao.Sensores
 {
-    /// <summary>A sensor reading shown in the host's panels.</summary>
-    public sealed record SensoresPulverizacao(string Nome, float Valor);
+    /// <summary>A sensor reading shown in the host's panels; the module only passes them on.</summary>
+    public sealed class SensoresPulverizacao
+    {
+    }
 }
 
 namespace Solribex.Maquina.Embarcado.Componentes.Mensagens.Componentes.ComponenteAD

@@ -7,11 +7,10 @@ namespace Solribex.Apresentacao.Avalonia.MarkupExtensions
 {
     public enum ConditionMode
     {
-        Equal,
-        NotEqual
+        Equal
     }
 
-    /// <summary>A binding that is true while the value at the path equals (or differs from) Target.</summary>
+    /// <summary>A binding that is true while the value at the path equals Target.</summary>
     public class ConditionBindingExtension(string path)
     {
         public ConditionMode Mode { get; set; }
@@ -19,12 +18,8 @@ namespace Solribex.Apresentacao.Avalonia.MarkupExtensions
 
         public Binding ProvideValue(IServiceProvider? serviceProvider)
         {
-            var modo = Mode;
             var alvo = Target;
-            return new Binding(path)
-            {
-                Converter = new FuncValueConverter<object?, bool>(valor => Equals(valor, alvo) == (modo == ConditionMode.Equal))
-            };
+            return new Binding(path) { Converter = new FuncValueConverter<object?, bool>(valor => Equals(valor, alvo)) };
         }
     }
 }
