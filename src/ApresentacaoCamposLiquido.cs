@@ -115,42 +115,26 @@ public abstract class ApresentacaoCamposLiquido<TModelo> : UserControl<TModelo, 
         VText = texto
     };
 
-    private static Control CriarConteudoSalvarPopUp(DialogHost popUp) => new Grid
+    private static Control CriarConteudoSalvarPopUp(DialogHost popUp) => ApresentacaoConfiguracaoControladorFluxo.CriarQuadroPopUp(new StackPanel
     {
-        Width = 1280,
-        Height = 800,
         Children =
         {
-            new Border { Background = Cor(0xCC132E41) },
-            new Border
+            new TextBlock { Margin = new Thickness(0, 24), HorizontalAlignment = HorizontalAlignment.Center, FontSize = 38, FontWeight = FontWeight.SemiBold, Foreground = Cor(0xFFFFFFFF), Text = StringsLiquido.Sucesso },
+            new TextBlock { Margin = new Thickness(0, 0, 0, 24), HorizontalAlignment = HorizontalAlignment.Center, FontSize = 24, Foreground = Cor(0xFFFFFFFF), Text = StringsLiquido.AsConfiguracoesDaAplicacaoForamSalvas },
+            new VButton
             {
-                Width = 860,
-                Height = 257,
-                Background = Cor(0xFF101010),
-                CornerRadius = new CornerRadius(12),
-                Child = new StackPanel
-                {
-                    Children =
-                    {
-                        new TextBlock { Margin = new Thickness(0, 24), HorizontalAlignment = HorizontalAlignment.Center, FontSize = 38, FontWeight = FontWeight.SemiBold, Foreground = Cor(0xFFFFFFFF), Text = StringsLiquido.Sucesso },
-                        new TextBlock { Margin = new Thickness(0, 0, 0, 24), HorizontalAlignment = HorizontalAlignment.Center, FontSize = 24, Foreground = Cor(0xFFFFFFFF), Text = StringsLiquido.AsConfiguracoesDaAplicacaoForamSalvas },
-                        new VButton
-                        {
-                            Width = 350,
-                            Height = 70,
-                            Command = popUp.CloseDialogCommand,
-                            VCornerRadius = new CornerRadius(8),
-                            VNormalBackground = Cor(0xFF5DE4FF),
-                            VNormalForeground = Cor(0xFF000000),
-                            VPressedBackground = Cor(0xFF43B6DB),
-                            VPressedForeground = Cor(0xFF000000),
-                            VText = StringsLiquido.Fechar
-                        }
-                    }
-                }
+                Width = 350,
+                Height = 70,
+                Command = popUp.CloseDialogCommand,
+                VCornerRadius = new CornerRadius(8),
+                VNormalBackground = Cor(0xFF5DE4FF),
+                VNormalForeground = Cor(0xFF000000),
+                VPressedBackground = Cor(0xFF43B6DB),
+                VPressedForeground = Cor(0xFF000000),
+                VText = StringsLiquido.Fechar
             }
         }
-    };
+    });
 
     private static IBrush Cor(uint argb) => new ImmutableSolidColorBrush(argb);
 }

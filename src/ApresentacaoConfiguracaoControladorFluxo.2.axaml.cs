@@ -449,31 +449,37 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
                 botao.Tapped += acao;
             linha.Children.Add(botao);
         }
-        return new Grid
+        return CriarQuadroPopUp(new StackPanel
         {
-            Width = 1280,
-            Height = 800,
+            Spacing = 36,
+            Margin = new Thickness(0, 48, 0, 0),
             Children =
             {
-                new Border { Background = Cor(0xCC132E41) },
-                new Border
-                {
-                    Width = 860,
-                    Height = 257,
-                    Background = Cor(0xFF101010),
-                    CornerRadius = new CornerRadius(12),
-                    Child = new StackPanel
-                    {
-                        Spacing = 36,
-                        Margin = new Thickness(0, 48, 0, 0),
-                        Children =
-                        {
-                            new TextBlock { Text = mensagem, FontSize = 32, Foreground = Cor(0xFFFFFFFF), HorizontalAlignment = HorizontalAlignment.Center },
-                            linha
-                        }
-                    }
-                }
+                new TextBlock { Text = mensagem, FontSize = 32, Foreground = Cor(0xFFFFFFFF), HorizontalAlignment = HorizontalAlignment.Center },
+                linha
             }
-        };
+        });
     });
+
+    /// <summary>
+    /// The frame of a popup, shared with the settings pages: the backdrop over the whole screen and,
+    /// centred on it, the dark rounded box with the content.
+    /// </summary>
+    internal static Grid CriarQuadroPopUp(Control conteudo) => new()
+    {
+        Width = 1280,
+        Height = 800,
+        Children =
+        {
+            new Border { Background = Cor(0xCC132E41) },
+            new Border
+            {
+                Width = 860,
+                Height = 257,
+                Background = Cor(0xFF101010),
+                CornerRadius = new CornerRadius(12),
+                Child = conteudo
+            }
+        }
+    };
 }

@@ -19,8 +19,8 @@ public class DialogHost : Border
 
     public DialogHost()
     {
-        OpenDialogCommand = new ComandoDialogo(() => IsOpen = true);
-        CloseDialogCommand = new ComandoDialogo(() => IsOpen = false);
+        OpenDialogCommand = new ComandoDialogo(() => Mostrar(true));
+        CloseDialogCommand = new ComandoDialogo(() => Mostrar(false));
         IsVisible = false;
     }
 
@@ -30,33 +30,22 @@ public class DialogHost : Border
 
     public ComandoDialogo CloseDialogCommand { get; }
 
-    /// <summary>True while the dialog's content is shown.</summary>
-    public bool IsOpen
+    private void Mostrar(bool aberto)
     {
-        get => IsVisible;
-        private set
-        {
-            // The content is built at the first opening and then only shown and hidden, so a button
-            // that closes its own dialog stays in the tree for the rest of its tap.
-            if (value && Child == null)
-                Child = DialogContentTemplate?.Build(DataContext);
-            IsVisible = value;
-        }
+        // The content is built at the first opening and then only shown and hidden, so a button
+        // that closes its own dialog stays in the tree for the rest of its tap.
+        if (aberto && Child == null)
+            Child = DialogContentTemplate?.Build(DataContext);
+        IsVisible = aberto;
     }
 }
 
-/// <summary>Opens or closes its dialog; Execute also says whether the dialog is open afterwards.</summary>
+/// <summary>Opens or closes its dialog.</summary>
 public sealed class ComandoDialogo(Action acao) : ICommand
 {
     public event EventHandler? CanExecuteChanged { add { } remove { } }
 
     public bool CanExecute(object? parameter) => true;
 
-    public bool Execute(object? parameter)
-    {
-        acao();
-        return true;
-    }
-
-    void ICommand.Execute(object? parameter) => Execute(parameter);
+    public void Execute(object? parameter) => acao();
 }
