@@ -68,7 +68,7 @@ public class ConfiguracaoFluxoTestes
     }
 
     [AvaloniaFact]
-    public void Campo_vazio_nao_habilita_calibracao_e_Obter_traz_o_que_o_controlador_tem()
+    public void Campo_vazio_nao_habilita_calibracao_Restaurar_o_mantem_e_Obter_traz_o_que_o_controlador_tem()
     {
         var tela = new Tela("ApresentacaoConfiguracaoControladorFluxo");
         var modelo = (ModeloApresentacaoConfiguracaoControladorFluxo)tela.Modelo;
@@ -78,8 +78,16 @@ public class ConfiguracaoFluxoTestes
         modelo.ComandoCalibrarFluxo.Execute(null);
         Assert.Equal(ParametrosFluxo.Padrao, tela.Hospedeiro.Maquina.Controladores[1].ParametrosFluxo);
 
-        tela.Tocar("Obter real");
+        // Restaurar leaves the meter's pulses per litre as they are, an emptied field included.
+        tela.Digitar(Campo(tela, 0), "");
+        tela.Tocar("Restaurar");
+        tela.Tocar("Restaurar");
         Assert.Equal(ParametrosFluxo.Padrao.I.ToString(), tela.TextoDe(Campo(tela, 3)));
+        Assert.Equal("", tela.TextoDe(Campo(tela, 0)));
+        Assert.False(modelo.HabilitarCalibracao);
+
+        tela.Tocar("Obter real");
+        Assert.Equal("600", tela.TextoDe(Campo(tela, 0)));
         Assert.True(Aberto(tela, "PopUpObter"));
     }
 }

@@ -3,6 +3,7 @@ using Avalonia.Headless.XUnit;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericTextBoxes;
+using Solribex.Apresentacao.Avalonia.Velocimetros;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao.Base;
 using Solribex.Maquina.Embarcado.Simulacao;
@@ -78,8 +79,12 @@ public class SimulacaoTestes
         Assert.False(Modelo.PodeDiminuirVelocidade);
         Modelo.ComandoDiminuirVelocidade.Execute(null);
         Assert.Equal(0f, Controlador.Velocidade);
-        Modelo.Velocidade = 150;
+        // Typed past the speedometer's top, the speed stops there and the popup's box shows it.
+        _tela.Tocar(_tela.Todos<BarGraphicSpeedometer>().Single());
+        _tela.Digitar(_tela.Todos<FloatNumericNullTextBox>().Last(), "150");
         Assert.Equal(100f, Controlador.Velocidade);
+        Assert.Equal("100", _tela.TextoDe(_tela.Todos<FloatNumericNullTextBox>().Last()));
+        _tela.Tocar("Fechar");
         Assert.False(Modelo.PodeAumentarVelocidade);
 
         Modelo.ModoManual = true;
@@ -97,5 +102,15 @@ public class SimulacaoTestes
         Avancar();
         // In manual mode the flow follows the valve power: 90 % of the 200 L/min electronic maximum.
         Assert.Equal(180f, Controlador.Vazao, 3);
+
+        // An empty flow limit writes nothing: its Definir, and the minimum's Salvar, wait for a value.
+        List<VButton> Botoes(string texto) => _tela.Todos<VButton>().Where(b => Tela.Textos(b).Contains(texto)).ToList();
+        _tela.Digitar(_tela.Todos<FloatNumericNullTextBox>()[0], "");
+        _tela.Tocar(Botoes("Definir")[1]);
+        _tela.Tocar(Botoes("Definir")[2]);
+        _tela.Digitar(_tela.Todos<FloatNumericNullTextBox>()[1], "");
+        _tela.Tocar(Botoes("Salvar").Single());
+        Assert.False(Botoes("Salvar").Single().IsEffectivelyEnabled);
+        Assert.Equal((5f, 150f), (Controlador.VazaoMinima, Controlador.VazaoMaxima));
     }
 }

@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
@@ -38,6 +39,11 @@ public class TelasDeCamposTestes
         Assert.True(SucessoAberto(tela));
         tela.Tocar("Fechar");
         Assert.False(SucessoAberto(tela));
+
+        // A refused "-" leaves "150" selected, so the next digits replace it.
+        tela.Digitar(tela.Todos<FloatNumericNullTextBox>()[0], "-");
+        tela.Janela.KeyTextInput("80");
+        Assert.Equal("80", tela.TextoDe(tela.Todos<FloatNumericNullTextBox>()[0]));
 
         tela.Digitar(tela.Todos<FloatNumericNullTextBox>()[0], "");
         Assert.False(SalvarHabilitado(tela));
@@ -80,6 +86,9 @@ public class TelasDeCamposTestes
         DigitarESalvar(tela, "300");
         Assert.Equal(1300f, Incremental(tela).ProdutoNoTanque);
         tela.Tocar("Fechar");
+        // A refill adds once: the field is empty again and Salvar waits for new litres.
+        Assert.Equal("", tela.TextoDe(tela.Todos<FloatNumericNullTextBox>()[0]));
+        Assert.False(SalvarHabilitado(tela));
         DigitarESalvar(tela, "900");
         Assert.Equal(2000f, Incremental(tela).ProdutoNoTanque);
     }

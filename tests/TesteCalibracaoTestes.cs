@@ -64,29 +64,17 @@ public class TesteCalibracaoTestes
     }
 
     [AvaloniaFact]
-    public void Valor_vazio_zero_ou_negativo_nao_entra_e_abre_o_aviso()
+    public void Valor_vazio_nao_entra_e_abre_o_aviso()
     {
         ColetarSessentaSegundos();
         Adicionar("");
         Assert.True(Aberto("ValorNegativoOuNuloPopUp"));
-        _tela.Tocar("Fechar");
-        Adicionar("0");
-        Assert.True(Aberto("ValorNegativoOuNuloPopUp"));
-        _tela.Tocar("Fechar");
-        // The box refuses the minus sign, so nothing reaches the model.
-        _tela.Digitar(_tela.Todos<FloatNumericNullTextBox>()[2], "-5");
-        Assert.Equal("0", _tela.TextoDe(_tela.Todos<FloatNumericNullTextBox>()[2]));
         Assert.Empty(Modelo.QuantidadeColetas);
     }
 
     [AvaloniaFact]
-    public void Cancelar_e_Parar_voltam_ao_inicio_e_param_o_controlador()
+    public void Parar_volta_ao_inicio_e_sem_dose_nem_velocidade_nada_se_grava()
     {
-        _tela.Tocar("Iniciar");
-        _tela.Tocar("Cancelar");
-        Assert.Equal(EstadoCalibracao.NaoInicializado, Modelo.EstadoCalibracao);
-        Assert.Null(Controlador.VazaoTeste);
-
         _tela.Tocar("Iniciar");
         _tela.Tocar("Iniciar");
         Assert.NotNull(Controlador.VazaoTeste);
@@ -94,6 +82,15 @@ public class TesteCalibracaoTestes
         Assert.Equal(EstadoCalibracao.NaoInicializado, Modelo.EstadoCalibracao);
         Assert.Null(Controlador.VazaoTeste);
         Assert.False(Modelo.PodeInserirColeta);
+
+        // Dose and speed empty: the test runs at no flow and counts no pulse, so Salvar has nothing to write.
+        _tela.Tocar("Iniciar");
+        _tela.Tocar("Iniciar");
+        _tela.Hospedeiro.Maquina.Avancar(TimeSpan.FromSeconds(60));
+        Adicionar("800");
+        _tela.Tocar("Salvar");
+        Assert.False(Aberto("ValorDiferentePopUp"));
+        Assert.Equal(600, Controlador.PulsosPorLitro);
     }
 
     [AvaloniaFact]

@@ -19,7 +19,7 @@ public partial class ConfiguracaoControladorFluxo : ObservableObject
     public bool Completa => PulsosPorLitro != null && ZonaMorta != null && P != null && I != null && D != null
                             && PotenciaMaxima != null && PotenciaMinima != null && MinimoInicial != null && IncrementoMaximo != null;
 
-    public virtual void Carregar(int pulsosPorLitro, ParametrosFluxo parametros)
+    public virtual void Carregar(int? pulsosPorLitro, ParametrosFluxo parametros)
     {
         PulsosPorLitro = pulsosPorLitro;
         (ZonaMorta, P, I, D) = (parametros.ZonaMorta, parametros.P, parametros.I, parametros.D);
@@ -43,7 +43,7 @@ public partial class ConfiguracaoControladorFluxoIncremental : ConfiguracaoContr
     [ObservableProperty] private bool _enableLpf2;
     [ObservableProperty] private bool _addaEnable;
 
-    public override void Carregar(int pulsosPorLitro, ParametrosFluxo parametros)
+    public override void Carregar(int? pulsosPorLitro, ParametrosFluxo parametros)
     {
         base.Carregar(pulsosPorLitro, parametros);
         (EnableLpf1, EnableLpf2, AddaEnable) = (parametros.EnableLpf1, parametros.EnableLpf2, parametros.AddaEnable);

@@ -116,6 +116,10 @@ public class ModeloApresentacaoAbastecerTanque() : ModeloApresentacaoCamposLiqui
     {
     }
 
-    protected override void Gravar(ControladorLiquidoSimulado unidade, float[] valores) =>
+    protected override void Gravar(ControladorLiquidoSimulado unidade, float[] valores)
+    {
         unidade.ProdutoNoTanque = Math.Min(unidade.CapacidadeTanque, unidade.ProdutoNoTanque + valores[0]);
+        // A refill adds once: the field empties, so Salvar waits for new litres.
+        Campos[0].Valor = null;
+    }
 }

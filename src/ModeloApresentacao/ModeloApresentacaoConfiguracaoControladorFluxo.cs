@@ -20,7 +20,7 @@ public partial class ModeloApresentacaoConfiguracaoControladorFluxo : ModeloApre
     {
         Configuracao = configuracao;
         configuracao.PropertyChanged += (_, _) => OnPropertyChanged(nameof(HabilitarCalibracao));
-        ComandoRestaurar = new RelayCommand(() => Configuracao.Carregar(Configuracao.PulsosPorLitro ?? 0, ParametrosFluxo.Padrao));
+        ComandoRestaurar = new RelayCommand(() => Configuracao.Carregar(Configuracao.PulsosPorLitro, ParametrosFluxo.Padrao));
     }
 
     public ConfiguracaoControladorFluxo Configuracao { get; }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Numerics;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Media;
 
@@ -67,8 +68,8 @@ namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes
 
     /// <summary>
     /// A text box holding a number: typed text becomes ValorNumerico (null when empty), a value set
-    /// from outside is shown as text. Text that is no number, or negative where VAcceptNegative is
-    /// false, is refused and the last value shown again.
+    /// from outside is shown as text. A keystroke that would make text that is no number, or
+    /// negative where VAcceptNegative is false, is refused and leaves the box as it was.
     /// </summary>
     public abstract class NumericTextBox<T> : TextBoxProperties where T : struct, INumber<T>
     {
@@ -76,6 +77,17 @@ namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes
             AvaloniaProperty.Register<NumericTextBox<T>, T?>(nameof(ValorNumerico), defaultBindingMode: global::Avalonia.Data.BindingMode.TwoWay);
 
         private bool _escrevendo;
+
+        protected NumericTextBox()
+        {
+            // Ahead of the box: a refused keystroke never reaches it, so its text, caret and selection stay.
+            Caixa.AddHandler(TextInputEvent, (_, e) =>
+            {
+                var texto = Caixa.Text ?? string.Empty;
+                var (inicio, fim) = (Math.Min(Caixa.SelectionStart, Caixa.SelectionEnd), Math.Max(Caixa.SelectionStart, Caixa.SelectionEnd));
+                e.Handled = !Aceita(texto[..inicio] + e.Text + texto[fim..], out T? _);
+            }, RoutingStrategies.Tunnel);
+        }
 
         public T? ValorNumerico { get => GetValue(ValorNumericoProperty); set => SetValue(ValorNumericoProperty, value); }
 
@@ -87,23 +99,34 @@ namespace Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes
             if (_escrevendo)
                 return;
             if (texto.Length == 0)
-            {
                 ValorNumerico = AceitaNulo ? null : T.Zero;
-                return;
-            }
-            if ((texto == "-" && VAcceptNegative)
-                || (T.TryParse(texto.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var valor)
-                    && (VAcceptNegative || valor >= T.Zero) && Atribuir(valor)))
-                return;
-            Mostrar(ValorNumerico);
+            else if (!Aceita(texto, out var valor))
+                Mostrar(ValorNumerico);
+            else if (valor is { } numero)
+                Atribuir(numero);
         }
 
-        private bool Atribuir(T valor)
+        /// <summary>Whether the text may stand in the box; its number, where it is one (a lone "-" is none yet).</summary>
+        private bool Aceita(string texto, out T? valor)
+        {
+            valor = null;
+            if (texto == "-")
+                return VAcceptNegative;
+            if (!T.TryParse(texto.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out var numero)
+                || (!VAcceptNegative && numero < T.Zero))
+                return false;
+            valor = numero;
+            return true;
+        }
+
+        private void Atribuir(T valor)
         {
             _escrevendo = true;
             ValorNumerico = valor;
             _escrevendo = false;
-            return true;
+            // Where the binding brought back another value (a limit, a refusal), the box shows what the model holds.
+            if (ValorNumerico != valor)
+                Mostrar(ValorNumerico);
         }
 
         protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)

@@ -61,6 +61,8 @@ namespace Solribex.Apresentacao.Avalonia.Velocimetros
             Width = 284;
             BorderBrush = new SolidColorBrush(0xFF43B6DB);
             BorderThickness = new Thickness(2);
+            // Transparent, not empty: the whole gauge takes the tap, not only its bar and number.
+            Background = Brushes.Transparent;
             Child = new Grid { Children = { _barra, _texto } };
             Atualizar();
         }

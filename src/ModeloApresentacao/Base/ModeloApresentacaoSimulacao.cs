@@ -28,13 +28,13 @@ public abstract partial class ModeloApresentacaoSimulacao : ModeloApresentacaoPo
         ComandoAumentarVelocidade = new RelayCommand(() => AlterarVelocidade(PodeAumentarVelocidade, PassoVelocidade));
         ComandoDiminuirVelocidade = new RelayCommand(() => AlterarVelocidade(PodeDiminuirVelocidade, -PassoVelocidade));
         ComandoDefinirDose = new RelayCommand(() => Unidade!.DoseAlvo = DoseTeorica);
-        ComandoDefinirVazaoMaxima = new RelayCommand(() => Unidade!.VazaoMaxima = VazaoMaxima ?? 0);
+        ComandoDefinirVazaoMaxima = new RelayCommand(() => Unidade!.VazaoMaxima = VazaoMaxima!.Value);
         ComandoDefinirVazaoMinima = new RelayCommand(() => EditandoVazaoMinima = true);
         ComandoSalvarVazaoMinima = new RelayCommand(() =>
         {
-            Unidade!.VazaoMinima = VazaoMinima ?? 0;
+            Unidade!.VazaoMinima = VazaoMinima!.Value;
             EditandoVazaoMinima = false;
-        });
+        }, () => VazaoMinima != null);
     }
 
     public IReadOnlyList<ModeloControladorPulverizacao> Controladores { get; private set; } = [];
@@ -45,8 +45,15 @@ public abstract partial class ModeloApresentacaoSimulacao : ModeloApresentacaoPo
     [NotifyPropertyChangedFor(nameof(PodeDefinirDose))]
     private int _doseTeorica;
 
-    [ObservableProperty] private float? _vazaoMaxima;
-    [ObservableProperty] private float? _vazaoMinima;
+    // An empty limit field writes nothing: its button waits for a value.
+    [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(PodeDefinirVazaoMaxima))]
+    private float? _vazaoMaxima;
+
+    [ObservableProperty]
+    [NotifyCanExecuteChangedFor(nameof(ComandoSalvarVazaoMinima))]
+    private float? _vazaoMinima;
+
     [ObservableProperty] private bool _editandoVazaoMinima;
 
     // Set by the + and - power buttons while the finger holds them.
@@ -60,7 +67,7 @@ public abstract partial class ModeloApresentacaoSimulacao : ModeloApresentacaoPo
     public ICommand ComandoDefinirDose { get; }
     public ICommand ComandoDefinirVazaoMaxima { get; }
     public ICommand ComandoDefinirVazaoMinima { get; }
-    public ICommand ComandoSalvarVazaoMinima { get; }
+    public IRelayCommand ComandoSalvarVazaoMinima { get; }
 
     private ControladorLiquidoSimulado? Unidade => ControladorSelecionado?.Unidade;
 
@@ -107,7 +114,7 @@ public abstract partial class ModeloApresentacaoSimulacao : ModeloApresentacaoPo
 
     public bool PodeDefinirDose => Unidade != null && DoseTeorica > 0;
 
-    public bool PodeDefinirVazaoMaxima => Unidade != null;
+    public bool PodeDefinirVazaoMaxima => Unidade != null && VazaoMaxima != null;
 
     public bool PodeDefinirVazaoMinima => Unidade != null;
 

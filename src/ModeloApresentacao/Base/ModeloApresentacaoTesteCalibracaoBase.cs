@@ -186,11 +186,14 @@ public abstract partial class ModeloApresentacaoTesteCalibracaoBase : ModeloApre
         ValorColetado = null;
     }
 
-    /// <summary>Where the calculated pulses per litre differ from the controller's, asks before writing them.</summary>
+    /// <summary>
+    /// Where the calculated pulses per litre differ from the controller's, asks before writing them;
+    /// a test that counted no pulse has no result to write.
+    /// </summary>
     [RelayCommand]
     private void Salvar()
     {
-        if (EstadoCalibracao != EstadoCalibracao.Finalizado || QuantidadeColetas.Count == 0)
+        if (EstadoCalibracao != EstadoCalibracao.Finalizado || QuantidadeColetas.Count == 0 || PulsoCalculado <= 0)
             return;
         if (PulsosCalculadosInteiros != Unidade.PulsosPorLitro)
             ShowPopupValorDiferente?.Execute(null);
