@@ -24,14 +24,17 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
         private void BarGraphicSpeedometer_Tapped(object? sender, TappedEventArgs e) =>
             NameScope.GetNameScope(this)?.Find<DialogHost>("PopupAlterarVelocidade")?.OpenDialogCommand.Execute(null);
 
-        /// <summary>The operator types the simulated speed (km/h) and closes the popup.</summary>
-        private IDataTemplate CriarPopupAlterarVelocidade() => new FuncDataTemplate<object>((_, _) =>
+        /// <summary>
+        /// The operator types a value of the simulation, the speed (km/h) or the manual valve power (%),
+        /// and closes the popup named <paramref name="nome"/>.
+        /// </summary>
+        private IDataTemplate CriarPopupAlterarValor(string nome, string descricao, string propriedade) => new FuncDataTemplate<object>((_, _) =>
         {
-            var velocidade = new FloatNumericNullTextBox();
-            ConfigurarCaixaNumerica(velocidade, StringsLiquido.VelocidadeKmH);
-            velocidade.VAcceptNegative = false;
-            velocidade.HorizontalAlignment = HorizontalAlignment.Center;
-            velocidade.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding("Velocidade"));
+            var caixa = new FloatNumericNullTextBox();
+            ConfigurarCaixaNumerica(caixa, descricao);
+            caixa.VAcceptNegative = false;
+            caixa.HorizontalAlignment = HorizontalAlignment.Center;
+            caixa.Bind(FloatNumericNullTextBox.ValorNumericoProperty, new Binding(propriedade));
 
             var fechar = new VButton
             {
@@ -45,7 +48,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
                 VPressedBackground = Pincel(0xFF43B6DB),
                 VPressedForeground = Pincel(0xFF000000),
                 VText = StringsLiquido.Fechar,
-                Command = NameScope.GetNameScope(this)?.Find<DialogHost>("PopupAlterarVelocidade")?.CloseDialogCommand
+                Command = NameScope.GetNameScope(this)?.Find<DialogHost>(nome)?.CloseDialogCommand
             };
 
             return new Border
@@ -61,7 +64,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
                     Spacing = 32,
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Center,
-                    Children = { velocidade, fechar }
+                    Children = { caixa, fechar }
                 }
             };
         });

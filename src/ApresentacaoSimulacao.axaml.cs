@@ -37,7 +37,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
         }
 
         /// <summary>
-        /// Builds the whole page in code rather than from markup. The four resources are deferred,
+        /// Builds the whole page in code rather than from markup. The five resources are deferred,
         /// so each factory runs only when the key is first looked up; the two dialogs and the
         /// warning icon look them up during construction below, so the resources must be registered
         /// before the content is built.
@@ -50,7 +50,8 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
             recursos.AddDeferred("IconVoltar", _ => CriarIconeVoltar());
             recursos.AddDeferred("IconPower", _ => CriarIconePower());
             recursos.AddDeferred("IconAviso", _ => CriarIconeAviso());
-            recursos.AddDeferred("PopupAlterarVelocidade", _ => CriarPopupAlterarVelocidade());
+            recursos.AddDeferred("PopupAlterarPotencia", _ => CriarPopupAlterarValor("PopupAlterarPotencia", StringsLiquido.ConfigControlFluxoIncrementalPotencia, "PotenciaValvula"));
+            recursos.AddDeferred("PopupAlterarVelocidade", _ => CriarPopupAlterarValor("PopupAlterarVelocidade", StringsLiquido.VelocidadeKmH, "Velocidade"));
 
             AdicionarEstilos();
 
@@ -430,15 +431,14 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
             valor.Bind(TextBlock.TextProperty, new Binding("ControladorSelecionado.LarguraAplicacao") { StringFormat = "{0:F2}" });
 
             // This box never changes to a warning state, so its colours are set directly instead
-            // of through the border classes. Opacity is clamped to the range 0 to 1, so the value
-            // 80 renders as fully opaque.
+            // of through the border classes.
             var borda = new Border
             {
                 Background = Pincel(0x1A5DE4FF),
                 BorderBrush = Pincel(0xFF43B6DB),
                 BorderThickness = new Thickness(2),
                 CornerRadius = new CornerRadius(8),
-                Opacity = 80,
+                Opacity = 0.8,
                 Height = 56,
                 HorizontalAlignment = HorizontalAlignment.Right,
                 Width = 153,

@@ -34,7 +34,7 @@ public partial class ApresentacaoTesteCalibracao : UserControl
             Background = new ImmutableSolidColorBrush(0xFF132E41),
             Effect = new BlurEffect { Radius = 30d },
             Height = 800d,
-            Opacity = 80d,
+            Opacity = 0.8d,
             Width = 1280d
         });
 

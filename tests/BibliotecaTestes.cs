@@ -39,6 +39,9 @@ public class BibliotecaTestes
         var invalido = new CorCampoInvalidoMaiorOuIgualConverter();
         Assert.Equal("#ffe20613", Cor(invalido.Convert(new object?[] { 5f, 5f }, typeof(IBrush), null, Invariante)));
         Assert.Equal("#ff43b6db", Cor(invalido.Convert(new object?[] { 4f, 5f }, typeof(IBrush), null, Invariante)));
+        var foraDaFaixa = new CorCampoInvalidoConverter();
+        string? CorNaFaixa(float valor) => Cor(foraDaFaixa.Convert(new object?[] { valor, 1f, 10f }, typeof(IBrush), null, Invariante));
+        Assert.Equal(["#ffe20613", "#ff43b6db", "#ffe20613"], new[] { CorNaFaixa(0.5f), CorNaFaixa(5f), CorNaFaixa(11f) });
         Assert.Equal(2, new RowSplitConverter().Convert(10, typeof(int), null, Invariante));
         Assert.Equal(new Thickness(0, 0, 0, 53), new MarginSplitConverter().Convert(9, typeof(Thickness), null, Invariante));
     }
@@ -81,6 +84,7 @@ public class BibliotecaTestes
             Assert.Equal(0f, new ConvertFloatToString().ConvertBack("1,234.5", typeof(float), null, pt));
             Assert.Equal("1.5", new ConverterKgToString().Convert(new Kilogram(1.5f), typeof(string), null, pt));
             Assert.Equal(new Kilogram(1.5f), new ConverterKgToString().ConvertBack("1,5", typeof(Kilogram), null, pt));
+            Assert.Equal(new Kilogram(1.5f), new ConverterKgToString().ConvertBack("1.5", typeof(Kilogram), null, pt));
             var cor = Drawing.Color.FromArgb(200, 1, 2, 3);
             var conversor = new ConverterColorToBrush();
             Assert.Equal(cor, conversor.ConvertBack(conversor.Convert(cor, typeof(IBrush), null, pt), typeof(Drawing.Color), null, pt));

@@ -3,6 +3,7 @@ using Avalonia.Headless.XUnit;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericNullTextBoxes;
 using Solribex.Apresentacao.Avalonia.Inputs.TextBoxTypes.NumericTextBoxes;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Apresentacao.Avalonia.Velocimetros;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao.Base;
@@ -102,6 +103,11 @@ public class SimulacaoTestes
         Avancar();
         // In manual mode the flow follows the valve power: 90 % of the 200 L/min electronic maximum.
         Assert.Equal(180f, Controlador.Vazao, 3);
+        // Typed in its popup, the valve power is set at once.
+        _tela.Todos<BarGraphicSpeedometer>().Single().FindNameScope()!.Find<DialogHost>("PopupAlterarPotencia")!.OpenDialogCommand.Execute(null);
+        _tela.Digitar(_tela.Todos<FloatNumericNullTextBox>().Last(), "40");
+        Assert.Equal(40f, Controlador.PotenciaValvula);
+        _tela.Tocar("Fechar");
 
         // An empty flow limit writes nothing: its Definir, and the minimum's Salvar, wait for a value.
         List<VButton> Botoes(string texto) => _tela.Todos<VButton>().Where(b => Tela.Textos(b).Contains(texto)).ToList();

@@ -32,9 +32,9 @@ public class ConverterKgToString : IValueConverter
             return Kilogram.Zero;
         }
 
-        // This parse uses the current culture, not the invariant one used in Convert, so "1.5" may
-        // not parse back under a comma-decimal culture. Unparsable text gives zero.
-        if (float.TryParse((string) value, out var valueFloat))
+        // Read back with the invariant culture that Convert writes, a comma taken as the decimal
+        // point too, so "1.5" and "1,5" both give 1.5 whatever the UI culture is. Unparsable text gives zero.
+        if (float.TryParse(((string) value).Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out var valueFloat))
         {
             return new Kilogram(valueFloat);
         }

@@ -376,9 +376,9 @@ public class CorCampoInvalidoConverter : IMultiValueConverter
         {
             if (values[0] is float valor && values[1] is float valorMinimo && values[2] is float valorMaximo)
             {
-                // && binds tighter than ||. The value is flagged when it exceeds the second input,
-                // or when the minimum and maximum are equal and the value matches them.
-                bool valorInvalido = valor > valorMinimo || valorMaximo == valorMinimo && valor == valorMinimo;
+                // && binds tighter than ||. The value is flagged when it is below the minimum or above
+                // the maximum, or when the minimum and maximum are equal and the value matches them.
+                bool valorInvalido = valor < valorMinimo || valor > valorMaximo || valorMaximo == valorMinimo && valor == valorMinimo;
 
                 Color color;
                 // A missing or non-string parameter is treated as "border". An unknown parameter

@@ -106,7 +106,17 @@ public abstract partial class ModeloApresentacaoSimulacao : ModeloApresentacaoPo
 
     public bool PodeAlterarModo => SimulacaoLigada;
 
-    public float PotenciaValvula => Unidade?.PotenciaValvula ?? 0;
+    /// <summary>The valve power (%) in manual mode, within 0 and 100; refused while off or automatic.</summary>
+    public float PotenciaValvula
+    {
+        get => Unidade?.PotenciaValvula ?? 0;
+        set
+        {
+            if (SimulacaoLigada && ModoManual)
+                Unidade!.PotenciaValvula = Math.Clamp(value, 0, 100);
+            OnPropertyChanged();
+        }
+    }
 
     public bool PodeAumentarPotencia => SimulacaoLigada && ModoManual && PotenciaValvula < 100;
 
