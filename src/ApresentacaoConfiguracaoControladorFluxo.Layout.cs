@@ -261,7 +261,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         botaoRestaurar.VTextMargin = new Thickness(0, -5, 0, 0);
         botaoRestaurar.VTextHorizontalAlignment = HorizontalAlignment.Center;
         botaoRestaurar.VTextVerticalAlignment = VerticalAlignment.Center;
-        botaoRestaurar.Bind(Button.CommandProperty, PopUpRestaurar.GetObservable((AvaloniaProperty)DialogHost.OpenDialogCommandProperty));
+        botaoRestaurar.Bind(Button.CommandProperty, PopUpRestaurar.GetObservable(DialogHost.OpenDialogCommandProperty));
         acoes.Children.Add(botaoRestaurar);
 
         BtnCalibrar = new VButton
@@ -316,7 +316,7 @@ public partial class ApresentacaoConfiguracaoControladorFluxo
         Grid.SetRowSpan(popUp, 2);
         // The dialog template is looked up by the same name as the popup, so each name must exist
         // as a resource reachable from this control when the page is built.
-        popUp.SetValue((AvaloniaProperty)DialogHost.DialogContentTemplateProperty, pagina.FindResource(nome));
+        popUp.SetValue(DialogHost.DialogContentTemplateProperty, pagina.FindResource(nome));
         // Registering here lets the name scope resolve the popup by name once the scope is
         // completed at the end of construction.
         escopoNomes.Register(nome, popUp);

@@ -1,5 +1,4 @@
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Cadastro.ModeloAplicacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloPulverizacao.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 
@@ -45,13 +44,13 @@ public partial class ApresentacaoConfiguracaoControladorFluxo : UserControl<Mode
         }
         else
         {
-            ((ModeloApresentacaoBase<IdentidadeTipoControladorPulverizacao>)ModeloApresentacao).ComandoVoltar.Execute(null);
+            ModeloApresentacao.ComandoVoltar.Execute(null);
         }
     }
 
     private void PopUpSairSemSalvar(object? sender, Avalonia.Input.TappedEventArgs e)
     {
-        ((ModeloApresentacaoBase<IdentidadeTipoControladorPulverizacao>)ModeloApresentacao).ComandoVoltar.Execute(null);
+        ModeloApresentacao.ComandoVoltar.Execute(null);
     }
 
     private void PopUpSalvarAntesDeVoltar(object? sender, Avalonia.Input.TappedEventArgs e)

@@ -1,7 +1,6 @@
 using Avalonia.Interactivity;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloPulverizacao.TiposControlador;
-using Solribex.Maquina.Cadastro.ModeloAplicacao;
 using Avalonia.Input;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -127,7 +126,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
 
         /// <summary>
         /// When calibration is enabled, leaving asks first through a dialog; otherwise the base
-        /// back command runs at once. The cast selects the base class's ComandoVoltar.
+        /// back command runs at once.
         /// </summary>
         private void BotaoVoltar_Tapped(object? sender, TappedEventArgs e)
         {
@@ -137,7 +136,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
             }
             else
             {
-                ((ModeloApresentacaoBase<IdentidadeTipoControladorPulverizacao>)this.ModeloApresentacao).ComandoVoltar.Execute(null);
+                this.ModeloApresentacao.ComandoVoltar.Execute(null);
             }
             
         }
@@ -147,7 +146,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
         /// </summary>
         private void PopUpSairSemSalvar(object? sender, TappedEventArgs e)
         {
-            ((ModeloApresentacaoBase<IdentidadeTipoControladorPulverizacao>)this.ModeloApresentacao).ComandoVoltar.Execute(null);
+            this.ModeloApresentacao.ComandoVoltar.Execute(null);
         }
 
         /// <summary>
