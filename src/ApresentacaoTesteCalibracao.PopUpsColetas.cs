@@ -16,7 +16,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
     {
         /// <summary>
         /// Asks before the collections are cleared: Cancelar only closes, Limpar clears
-        /// (VButton_TappedLipar).
+        /// (VButton_TappedLimpar).
         /// </summary>
         private IDataTemplate CriarPopupLimpar() => new FuncDataTemplate<object>((_, _) =>
         {
@@ -24,7 +24,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
             botaoCancelar.Margin = new Thickness(0, 0, 32, 0);
             botaoCancelar.Bind(Button.CommandProperty, CriarBindingFecharPopUp("LimparPopUp"));
             var botaoLimpar = CriarBotaoPopUp(StringsLiquido.Limpar, 0xFF5DE4FF);
-            botaoLimpar.Tapped += VButton_TappedLipar;
+            botaoLimpar.Tapped += VButton_TappedLimpar;
 
             var conteudo = new StackPanel();
             conteudo.Children.Add(CriarTituloPopUp(StringsLiquido.Atencao, FontWeight.SemiBold));

@@ -258,21 +258,21 @@ public class ConvertFloatToColor : IValueConverter
 {
     public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
     {
-        float speed = 0;
+        float desvio = 0;
         if (value is float)
         {
-            speed = (float)value;
+            desvio = (float)value;
         }
         else
         {
             return Brush.Parse("#FF575D");
         }
 
-        if (speed >= -5f && speed <= 5f)
+        if (desvio >= -5f && desvio <= 5f)
         {
             return Brush.Parse("#75CE27");
         }
-        else if (speed >= -10f && speed <= 10f)
+        else if (desvio >= -10f && desvio <= 10f)
         {
             return Brush.Parse("#ffc140");
         }
@@ -425,8 +425,8 @@ public class CorCampoInvalidoMaiorOuIgualConverter : IMultiValueConverter
 {
     public object? Convert(IList<object?> values, Type targetType, object? parameter, CultureInfo culture)
     {
-        var inValid = Color.Parse("#43B6DB");
-        var validFoccus = Color.Parse("#9DFDFF");     
+        var isValid = Color.Parse("#43B6DB");
+        var isFilling = Color.Parse("#9DFDFF");     
         var invalid = Color.Parse("#E20613");
 
         if (values.Count >= 2)
@@ -441,16 +441,16 @@ public class CorCampoInvalidoMaiorOuIgualConverter : IMultiValueConverter
                 switch (parameter is string param ? param : "border")
                 {
                     case "border":
-                        color = valorInvalido ? invalid : inValid;
+                        color = valorInvalido ? invalid : isValid;
                         break;
                     case "borderfocus":
-                        color = valorInvalido ? invalid : validFoccus;
+                        color = valorInvalido ? invalid : isFilling;
                         break;
                     case "text":
                         color = valorInvalido ? invalid : Colors.White;
                         break;
                     case "textfocus":
-                        color = valorInvalido ? invalid : validFoccus;
+                        color = valorInvalido ? invalid : isFilling;
                         break;                  
                     default:
                         color = Colors.White;
@@ -461,7 +461,7 @@ public class CorCampoInvalidoMaiorOuIgualConverter : IMultiValueConverter
             }
         }
 
-        return new SolidColorBrush(inValid);
+        return new SolidColorBrush(isValid);
     }
 
     public object? ConvertBack(IList<object?> values,
@@ -481,11 +481,11 @@ public class MarginSplitConverter : IValueConverter
 {
     public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
     {
-        if (value is int stringValue)
+        if (value is int quantidade)
         {            
-            double _top = stringValue > 9 ? 10 : 53;
+            double margemInferior = quantidade > 9 ? 10 : 53;
 
-            return new Avalonia.Thickness(0, 0, 0, _top);
+            return new Avalonia.Thickness(0, 0, 0, margemInferior);
         }
 
         return new Avalonia.Thickness(0, 0, 0, 53);
@@ -501,10 +501,10 @@ public class RowSplitConverter : IValueConverter
 {
     public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
     {
-        if (value is int stringValue)
+        if (value is int quantidade)
         {
             // Same threshold as MarginSplitConverter. Keep both in step when changing it.
-            var rows = stringValue > 9 ? 2 : 1;
+            var rows = quantidade > 9 ? 2 : 1;
 
             return rows;
         }
