@@ -24,6 +24,7 @@ using Solribex.Apresentacao.Avalonia.Velocimetros;
 using Solribex.Maquina.Apresentacao.Avalonia.Componentes.Navegacao;
 using Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao.Converters;
 using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao;
+using Solribex.Maquina.Controladores.ControladorLiquido.ModeloApresentacao.Base;
 
 namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
 {
@@ -621,7 +622,7 @@ namespace Solribex.Maquina.Controladores.ControladorLiquido.Apresentacao
                 Name = "velocimetro",
                 VDecimalPlaces = 1,
                 Height = 106,
-                MaxSpeed = 100f,
+                MaxSpeed = ModeloApresentacaoSimulacao.VelocidadeMaxima,
                 VerticalAlignment = VerticalAlignment.Center
             };
             escopo.Register("velocimetro", velocimetro);
